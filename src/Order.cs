@@ -71,6 +71,7 @@ public class Order
                     }
                 }
                 sauces.Add(new OrderItem(_type, _index));
+                success = true;
                 break;
         }
         return success;
