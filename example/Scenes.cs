@@ -200,6 +200,8 @@ public static class Scenes
         game.coinsEarnedText = Text("EarnedText", 0f, 0f, game.levelCompleteMenu);
         game.storeButton = Button("Store", -1.5f, -1.5f, game.levelCompleteMenu);
         game.dayEndResumeButton = Button("NextDay", 1.5f, -1.5f, game.levelCompleteMenu);
+        game.storeButton.SetActive(false);
+        game.dayEndResumeButton.SetActive(false);
         game.gameOverMenu = Panel("GameOverPanel");
         game.gameOverMainMenuButton = Button("GameOverMainMenu", -1.5f, -1f, game.gameOverMenu);
         game.gameOverReplayButton = Button("Replay", 1.5f, -1f, game.gameOverMenu);

@@ -15,8 +15,8 @@ public class PresentationTests : SceneTest
         Assert.False(first.mainMenu.isPlaying);
         Assert.Same(first, Assert.Single(Object.FindObjectsOfType<Sounds>()));
         Load("MainMenu");
-        Do("wait 0.1");
         Assert.False(first.game.isPlaying);
+        Do("wait 0.1");
         Assert.True(first.mainMenu.isPlaying);
         Load("Settings");
         Assert.True(first.mainMenu.isPlaying);
