@@ -51,7 +51,7 @@ public static class Commands
     private static bool Drag(string name, string target)
     {
         Vector3? from = ScreenPoint(name);
-        Vector3? to = ScreenPoint(target);
+        Vector3? to = from == null || name == target ? from : ScreenPoint(target);
         if (from == null || to == null)
         {
             return false;

@@ -160,13 +160,7 @@ public class GamePlayTests : SceneTest
     [Fact]
     public void ServingTheGoalBanksTheCoinsAndOffersTheStoreDuringTheTutorial()
     {
-        Load("GamePlay");
-        Do("wait 3.2");
-        for (int i = 0; i < 3; i++)
-        {
-            Serve();
-            Do("wait 3.2");
-        }
+        PlayDay();
         Assert.Null(Find("Customer0"));
         Assert.Equal(2, Economy.Instance.Day);
         Assert.Equal(21, Economy.Instance.Coins);
@@ -184,13 +178,7 @@ public class GamePlayTests : SceneTest
     public void OutsideTheTutorialTheDayEndOffersResumeToTheNextDay()
     {
         Economy.Instance.Tutorial = false;
-        Load("GamePlay");
-        Do("wait 3.2");
-        for (int i = 0; i < 3; i++)
-        {
-            Serve();
-            Do("wait 3.2");
-        }
+        PlayDay();
         Assert.NotNull(Find("Store"));
         Do("tap NextDay", "wait 1.1");
         Assert.Equal("Day 2", TextOf("DayText"));
@@ -209,13 +197,7 @@ public class GamePlayTests : SceneTest
             }
         }
         Economy.Instance.Tutorial = false;
-        Load("GamePlay");
-        Do("wait 3.2");
-        for (int i = 0; i < 4; i++)
-        {
-            Serve();
-            Do("wait 3.2");
-        }
+        PlayDay();
         Assert.Equal("You completed day 2", TextOf("DayEndText"));
         Assert.EndsWith(" coins earned", TextOf("EarnedText"));
         Assert.Null(Find("Store"));

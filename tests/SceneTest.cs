@@ -84,11 +84,24 @@ public abstract class SceneTest
     }
 
     /// <summary>
-    /// Cooks a sausage and builds the plate for the first customer's order, then hands it over.
+    /// Loads the game and serves the day's goal, one order at a time to the first customer.
     /// </summary>
-    protected static void Serve()
+    protected static void PlayDay()
     {
-        Order order = Game.customerOrders[0];
+        Load("GamePlay");
+        Do("wait 3.2");
+        for (int i = Economy.Instance.Goal; i > 0; i--)
+        {
+            Serve(Game.customerOrders[0]);
+            Do("wait 3.2");
+        }
+    }
+
+    /// <summary>
+    /// Cooks a sausage and builds the plate for the order, then hands it to the first customer.
+    /// </summary>
+    private static void Serve(Order order)
+    {
         Do("drag HotDogUnCooked Pan", "wait 2.1", "drag Bread" + order.bread.index + " CurrentOrder", "drag HotDog CurrentOrder");
         foreach (OrderItem sauce in order.sauces)
         {
