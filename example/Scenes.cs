@@ -112,14 +112,12 @@ public static class Scenes
             item.lockObject = Show(Make("Lock" + name, 0f, 0f, entry, -0.5f), "lock");
             item.coinText = Text("Cost" + name, 1.3f, 0f, entry);
         }
-        store.itemUnlockedMenu = Panel("UnlockedMenu");
+        store.itemUnlockedMenu = Panel("UnlockedMenu", root);
         store.unlockedItem = Show(Make("UnlockedItem", 0f, 1f, store.itemUnlockedMenu), null);
         store.newItemText = Text("NewItemText", 0f, 0f, store.itemUnlockedMenu);
         store.itemUnlockedBackButton = Button("UnlockedBack", 0f, -1.5f, store.itemUnlockedMenu);
-        store.noCoinsMenu = Panel("NoCoinsMenu");
+        store.noCoinsMenu = Panel("NoCoinsMenu", root);
         store.noCoinsBackButton = Button("NoCoinsBack", 0f, -1.5f, store.noCoinsMenu);
-        store.itemUnlockedMenu.transform.parent = root.transform;
-        store.noCoinsMenu.transform.parent = root.transform;
         Make("Back", 0f, 0f).AddComponent<EscapeButton>().level = "MainMenu";
         Make("MenuSound", 0f, 0f).AddComponent<PlayMenuSound>();
     }
@@ -294,9 +292,9 @@ public static class Scenes
         return Collide(Show(Make(name, x, y, parent), name + " button"), width, height);
     }
 
-    private static GameObject Panel(string name)
+    private static GameObject Panel(string name, GameObject parent = null)
     {
-        return Show(Make(name, parked.x, parked.y, null, parked.z), name + " panel");
+        return Show(Make(name, parked.x, parked.y, parent, parked.z), name + " panel");
     }
 
     private static GUIText Text(string name, float x, float y, GameObject parent)

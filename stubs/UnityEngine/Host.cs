@@ -226,11 +226,7 @@ namespace UnityEngine
 
         internal static void Added(Component component)
         {
-            if (!building && component is MonoBehaviour mb && component.gameObject.activeInHierarchy)
-            {
-                mb.awoken = true;
-                Send(mb, "Awake", null);
-            }
+            Activated(component.gameObject);
         }
 
         internal static void Activated(GameObject go)
