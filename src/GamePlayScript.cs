@@ -309,13 +309,19 @@ public class GamePlayScript : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reaching the daily goal banks dayCoins and resets the counters. Otherwise the next round of
+	/// Reaching the daily goal cancels any round of orders still scheduled, clears and hides the
+	/// customers still waiting, banks dayCoins and resets the counters. Otherwise the next round of
 	/// orders is scheduled two seconds later.
 	/// </summary>
 	private void CheckGoals()
 	{
 		if(goalsCompleted >= Economy.Instance.Goal)
 		{
+			CancelInvoke("ProcessOrders");
+			for(int i = 0; i < customersScript.customers.Length; i++)
+			{
+				customersScript.Flush(i);
+			}
 			customersScript.HideAll();
 			Economy.Instance.DayComplete(dayCoins);
 			goalsCompleted = 0;

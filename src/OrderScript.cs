@@ -112,7 +112,8 @@ public class OrderScript : MonoBehaviour {
     }
 
     /// <summary>
-    /// Empty slots get a null sprite, so they draw nothing.
+    /// Empty slots get a null sprite, so they draw nothing. Every sauce sprite is cleared before the
+    /// order's sauces are drawn, so a sauce from an earlier order does not stay.
     /// </summary>
     public void SetUI()
     {
@@ -154,13 +155,10 @@ public class OrderScript : MonoBehaviour {
             drink.GetComponent<SpriteRenderer>().sprite = SpriteManager.Instance.GetOrderSprite(ItemType.Drink, currentOrder.drink.index);
         }
 
-        if (currentOrder.sauces.Count == 0)
-        {
-            sauceMayo.GetComponent<SpriteRenderer>().sprite = null;
-            sauceKetchup.GetComponent<SpriteRenderer>().sprite = null;
-            sauceMustad.GetComponent<SpriteRenderer>().sprite = null;
-        }
-        else if(currentOrder.bread != null)
+        sauceMayo.GetComponent<SpriteRenderer>().sprite = null;
+        sauceKetchup.GetComponent<SpriteRenderer>().sprite = null;
+        sauceMustad.GetComponent<SpriteRenderer>().sprite = null;
+        if(currentOrder.bread != null)
         {
             foreach (OrderItem os in currentOrder.sauces)
             {

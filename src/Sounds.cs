@@ -81,10 +81,9 @@ public class Sounds : MonoBehaviour
 		set 
         {
 			musicEnabled = value ? 1 : 0;
-			// Unlike the other setter, this one starts or stops menu music before saving; the
-			// getter inside MainMenuPlay reloads prefs, so the flag must already be in memory
-			// matching what Load returns, which holds only because Load defaults to the current
-			// field.
+			// Saves before starting or stopping menu music, since the getter inside MainMenuPlay
+			// reloads prefs.
+			Save ();
 			if (value) 
             {
 				PlayMusic ();
@@ -93,7 +92,6 @@ public class Sounds : MonoBehaviour
             {
 				StopMusic ();
 			}
-			Save ();
 		}
 	}
 
@@ -208,12 +206,12 @@ public class Sounds : MonoBehaviour
     }
 
     /// <summary>
-    /// Stopping is gated on SoundEnabled, so turning sound off while frying leaves the clip
-    /// playing.
+    /// Stopping is not gated on SoundEnabled, so turning sound off while frying still lets the clip
+    /// be stopped.
     /// </summary>
     public void FryHotDogStop()
     {
-        if (fryHotDog && SoundEnabled)
+        if (fryHotDog)
         {
             fryHotDog.Stop();
         }

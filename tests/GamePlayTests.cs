@@ -31,6 +31,16 @@ public class GamePlayTests : SceneTest
         Assert.Equal(-5f, X("Customer0UI"));
         Assert.Null(Find("Customer1"));
         Assert.Equal(-10f, X("DayPanel"));
+
+        OrderScript bubble = Find("Order0").GetComponent<OrderScript>();
+        for (int sauce = 0; sauce < 2; sauce++)
+        {
+            order = new Order();
+            order.Add(ItemType.Bread, 0);
+            order.Add(ItemType.Sauce, sauce);
+            bubble.SetOrder(order);
+        }
+        Assert.Null(Find("Order0.sauceKetchup").GetComponent<SpriteRenderer>().sprite);
     }
 
     [Fact]
@@ -153,6 +163,8 @@ public class GamePlayTests : SceneTest
         Assert.Contains("sound dayFailed play", Host.Log);
         Do("wait 5");
         Assert.Null(Find("Customer0"));
+        Find("Lives").GetComponent<LivesScript>().SetLives(3);
+        Assert.Equal("life", SpriteOf("Life0"));
         Do("tap Replay");
         Assert.Equal(2, Count("scene GamePlay"));
     }
@@ -172,6 +184,33 @@ public class GamePlayTests : SceneTest
         Assert.Contains("sound dayComplete play", Host.Log);
         Do("tap Store");
         Assert.Equal("Store", Host.Scene);
+    }
+
+    [Fact]
+    public void TheDayEndsCleanlyWhenItsLastTwoOrdersAreServedTogether()
+    {
+        Economy.Instance.DayComplete(0);
+        Economy.Instance.DayComplete(0);
+        Load("GamePlay");
+        Game.goalsCompleted = Economy.Instance.Goal - 2;
+        Do("wait 3.2", "drag HotDogUnCooked Pan", "wait 2.1", "drag Bread0 CurrentOrder", "drag HotDog CurrentOrder", "drag HotDogUnCooked Pan", "wait 0.8");
+        Do("drag CurrentOrder Customer1", "drag Bread0 CurrentOrder", "drag HotDog CurrentOrder", "drag CurrentOrder Customer0", "wait 2.2");
+        Assert.Equal(4, Economy.Instance.Day);
+        Assert.Null(Find("Customer0"));
+        Assert.Null(Find("Customer1"));
+    }
+
+    [Fact]
+    public void ACustomerStillWaitingWhenTheDayEndsCostsNoLifeTheNextDay()
+    {
+        Economy.Instance.DayComplete(0);
+        Economy.Instance.DayComplete(0);
+        Load("GamePlay");
+        Do("wait 3.2", "drag HotDogUnCooked Pan", "wait 2.1", "drag Bread0 CurrentOrder", "drag HotDog CurrentOrder", "wait 14.8");
+        Game.goalsCompleted = Economy.Instance.Goal - 1;
+        Do("drag CurrentOrder Customer1", "wait 6.5");
+        Assert.True(Find("Customer0").activeSelf);
+        Assert.Equal(3, Game.lives);
     }
 
     [Fact]

@@ -29,6 +29,10 @@ public class SettingsTests : SceneTest
         Assert.Equal("sound on", SpriteOf("Sound"));
         Sounds.Instance.TrashPlay();
         Assert.Contains("sound trash play", Host.Log);
+
+        Sounds.Instance.MusicEnabled = false;
+        Sounds.Instance.MusicEnabled = true;
+        Assert.True(Sounds.Instance.mainMenu.isPlaying);
     }
 
     [Fact]
