@@ -8,10 +8,14 @@ public class CustomersScript : MonoBehaviour {
 
 	public GameObject[] customers;
 
+	/// <summary>
+	/// Clears each waiting customer's order, which stops its clock, then hides it.
+	/// </summary>
 	public void HideAll()
 	{
 		foreach(GameObject tCustomer in customers)
 		{
+			tCustomer.GetComponent<CustomerScript>().Flush();
 			tCustomer.GetComponent<CustomerScript>().Hide();
 		}
 	}

@@ -318,10 +318,6 @@ public class GamePlayScript : MonoBehaviour {
 		if(goalsCompleted >= Economy.Instance.Goal)
 		{
 			CancelInvoke("ProcessOrders");
-			for(int i = 0; i < customersScript.customers.Length; i++)
-			{
-				customersScript.Flush(i);
-			}
 			customersScript.HideAll();
 			Economy.Instance.DayComplete(dayCoins);
 			goalsCompleted = 0;
