@@ -120,8 +120,7 @@ public class GameManager
     public float GUIRatio()
     {
         // Equivalent to Screen.height / 396; a 792-pixel-high screen gives 2.
-        float singlePixel = 1f / (float)originalFontHeight;
-        float newScale = Screen.height * singlePixel;
-        return newScale;
+        float singlePixel = 1f / originalFontHeight;
+        return Screen.height * singlePixel;
     }
 }
