@@ -88,7 +88,7 @@ public class GamePlayScript : MonoBehaviour {
 		{
 			// Maps goal progress onto animator states 0 to 5; e.g. 3 of 6 goals gives round(2.5),
 			// which is 2 under banker's rounding.
-			goalsAnimator.SetInteger("AnimState", Mathf.RoundToInt(5.0f * ((float)(goalsCompleted) / (float)(Economy.Instance.Goal))));
+			goalsAnimator.SetInteger("AnimState", Mathf.RoundToInt(5.0f * ((float)goalsCompleted / Economy.Instance.Goal)));
 		}
 		// Escape is checked every frame while held, so the menuShown guard stops the pause menu
 		// from reopening.
