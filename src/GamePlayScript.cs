@@ -504,7 +504,6 @@ public class GamePlayScript : MonoBehaviour {
 				}
 			}
 		}
-		goal = Economy.Instance.Goal - goalsCompleted;
 	}
 
 	private void CustomerOrder(int _index)
